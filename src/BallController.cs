@@ -215,8 +215,8 @@ public class BallController : MonoBehaviour {
 		float MAX_ANGLE = Mathf.PI / 3.0f;
 		
 		float angle = Random.Range (MIN_ANGLE, MAX_ANGLE); //takes random angle between Pi/6 and Pi/3
-		// Integer Range excludes 3, so only quadrants 0 to 2 are picked.
-		int qUADRANT = Random.Range (0, 3); //randomize quadrant
+		// Integer Range excludes its top, so 4 gives quadrants 0 to 3.
+		int qUADRANT = Random.Range (0, 4); //randomize quadrant
 		angle = angle + (qUADRANT) * Mathf.PI / 2; 
 		
 		// This is a unit vector; setMinimumBallSpeed scales it to full speed afterwards.
@@ -446,9 +446,8 @@ public class BallController : MonoBehaviour {
     //used to increase ball speed when nudged
     private Vector2 getNudge(TinderBox.Players player) {
         int magnitude = 25; //chosen by fiat 
-        // Integer division: 25 / 2 is 12, so diagonals use sqrt(12), about 3.46 per axis, instead
-        // of a length of 25.
-        float newMagnitude = Mathf.Sqrt(magnitude / 2);
+        // Diagonals give each axis 25 / sqrt(2), so they have a length of 25 too.
+        float newMagnitude = magnitude / Mathf.Sqrt(2);
         Vector2 vector = new Vector2(0,0);
         if (TinderBox.TinderBoxAPI.ControlState(player, TinderBox.Controls.Up) && TinderBox.TinderBoxAPI.ControlState(player, TinderBox.Controls.Left)) {
             vector = new Vector2(-newMagnitude, newMagnitude);

@@ -7,6 +7,8 @@ public class BrickControllerScript : MonoBehaviour {
 	public static float brickCooldownElapsed;
 
 	public static bool onBrickCooldown = false;
+	// The one brick that advances the shared timer, so it counts once per physics step.
+	private static BrickControllerScript timerBrick;
 	public Sprite[] greenBricks;
     public Sprite[] redBricks;
     public Sprite[] yellowBricks;
@@ -26,11 +28,14 @@ public class BrickControllerScript : MonoBehaviour {
         }
     }
 	
+	void Start () {
+		// The newest brick takes the timer, so a cooldown carried into a new match still ends.
+		timerBrick = this;
+	}
+
 	void FixedUpdate () {
-		if (onBrickCooldown) {
+		if (onBrickCooldown && timerBrick == this) {
 			brickCooldownElapsed += Time.fixedDeltaTime;
-			// FixedUpdate runs on every brick, so the shared timer advances once per brick each
-			// step, ending the cooldown sooner the more bricks exist.
 			if (brickCooldownElapsed > 10) {
 				brickCooldownElapsed = 0;
 				onBrickCooldown = false;
