@@ -49,8 +49,8 @@ public class BlueShieldController : ShieldController {
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		} else if ((oldX > -5 && oldX < -3) || (oldY < 3 && oldX == -3)) {
 			//do angle-movement stuff;
-			newX += (mod)*SQRT_2;
-			newY += (mod)*SQRT_2;
+			newX += (mod)/SQRT_2;
+			newY += (mod)/SQRT_2;
 			// The angle rises linearly across the corner: x = -5 gives 0 degrees, -4 gives 45, -3
 			// gives 90.
 			float eulerZ = (oldX + 5) / (2) * 90;

@@ -45,10 +45,10 @@ public class GreenShieldController : ShieldController {
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX < 5.0f && curX > 3.0f) || (curY > -3.0f && curX == 3.0f)) {
-			// Example: inc = 0.2 moves both x and y by about 0.283, keeping the diagonal at 45
-			// degrees.
-			newX += (inc * SQRT_2);
-			newY += (inc * SQRT_2);
+			// Example: inc = 0.2 moves both x and y by about 0.141, a step of 0.2 along the 45
+			// degree diagonal.
+			newX += (inc / SQRT_2);
+			newY += (inc / SQRT_2);
 			// Rotation runs from 0 degrees at x = 5 to 90 degrees at x = 3.
 			float angle = ((1.0f - (curX - 3.0f) / 2f)) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,angle);

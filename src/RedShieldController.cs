@@ -47,9 +47,9 @@ public class RedShieldController : ShieldController {
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX < 5.0f && curX > 3.0f) || (curY < 3.0f && curX == 3.0f)) {
-			newX += (inc * SQRT_2);
+			newX += (inc / SQRT_2);
 			// Here y moves opposite to x, so the diagonal climbs as x falls.
-			newY -= (inc * SQRT_2);
+			newY -= (inc / SQRT_2);
 			// Angle runs from 0 at x = 5 to 90 at x = 3, negated to mirror the green track.
 			float angle = ((1.0f - (curX - 3.0f) / 2f)) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,-angle);

@@ -46,8 +46,8 @@ public class YellowShieldController : ShieldController {
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX > -5.0f && curX < -3.0f) || (curY > -3.0f && curX == -3.0f)) {
-			newX += (inc * SQRT_2);
-			newY -= (inc * SQRT_2);
+			newX += (inc / SQRT_2);
+			newY -= (inc / SQRT_2);
 			// Rotation runs from 0 degrees at x = -5 to 90 degrees at x = -3.
 			float angle = ((curX + 5f) / 2f) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,-angle);

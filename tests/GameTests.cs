@@ -116,6 +116,10 @@ public class GameTests : SceneTest {
 		Do(toCorner, "run 14");
 		Assert.InRange(Math.Abs(shield.position.x), 3.01f, 4.99f);
 		Assert.InRange(shield.eulerAngles.z % 90, 1, 89);
+		// A step along the corner is as long as a step along the flat run.
+		Vector2 before = shield.position;
+		Do("run 1");
+		Assert.Equal(0.2, new Vector2(shield.position.x - before.x, shield.position.y - before.y).magnitude, 3);
 		Do("run 40");
 		Assert.Equal(3, Math.Abs(shield.position.x));
 		Assert.InRange(Math.Abs(shield.position.y), 5, 5.21f);
