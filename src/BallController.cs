@@ -16,7 +16,7 @@ public class BallController : MonoBehaviour {
 	private bool blueHit;
     private bool ballNudge;
     /// <summary>
-    /// Half of 0.125 spread across both axes of a 45 degree face, about 0.088 per axis.
+    /// 0.125 spread across both axes of a 45 degree face, about 0.088 per axis.
     /// </summary>
     private float ANGLE_INC = 0.125f / Mathf.Sqrt(2);
 
@@ -68,8 +68,8 @@ public class BallController : MonoBehaviour {
 	private void checkVelocity(){
 
 		Rigidbody2D rb = gameObject.GetComponent<Rigidbody2D>();
-		float magnitudeX = rb.velocity.x;
-		float magnitudeY = rb.velocity.y;
+		float velocityX = rb.velocity.x;
+		float velocityY = rb.velocity.y;
 		float minVelocityMagnitude = 1f;
         int direction = 1;
         if (Random.Range(0f, 1.0f) < 0.5f)
@@ -77,18 +77,18 @@ public class BallController : MonoBehaviour {
             direction = -1;
         }
 
-        if (Mathf.Abs(magnitudeX) < minVelocityMagnitude) {
+        if (Mathf.Abs(velocityX) < minVelocityMagnitude) {
           
 
-            magnitudeX += direction * Random.Range(1.5f, 2.5f); //set the velocity magnitude of brick zero to one so there isn't a string of horizonatal bounces
+            velocityX += direction * Random.Range(1.5f, 2.5f); //set the velocity magnitude of brick zero to one so there isn't a string of horizonatal bounces
 		}
-		if (Mathf.Abs(magnitudeY) < minVelocityMagnitude) {
-			magnitudeY += direction * Random.Range(1.5f, 2.5f); //set the velocity magnitude of brick zero to one so there isn't a string of horizonatal bounces
+		if (Mathf.Abs(velocityY) < minVelocityMagnitude) {
+			velocityY += direction * Random.Range(1.5f, 2.5f); //set the velocity magnitude of brick zero to one so there isn't a string of horizonatal bounces
 		}
 
 
 
-        rb.velocity = new Vector2(magnitudeX, magnitudeY);
+        rb.velocity = new Vector2(velocityX, velocityY);
 	}
 
 
@@ -216,8 +216,8 @@ public class BallController : MonoBehaviour {
 		
 		float angle = Random.Range (MIN_ANGLE, MAX_ANGLE); //takes random angle between Pi/6 and Pi/3
 		// Integer Range excludes its top, so 4 gives quadrants 0 to 3.
-		int qUADRANT = Random.Range (0, 4); //randomize quadrant
-		angle = angle + (qUADRANT) * Mathf.PI / 2; 
+		int quadrant = Random.Range (0, 4); //randomize quadrant
+		angle = angle + quadrant * Mathf.PI / 2; 
 		
 		// This is a unit vector; setMinimumBallSpeed scales it to full speed afterwards.
 		rb.velocity = new Vector2(Mathf.Sin(angle), Mathf.Cos(angle));
@@ -230,13 +230,13 @@ public class BallController : MonoBehaviour {
 		
 		// Rescales to exactly 10 while keeping direction, e.g. (3, 4) of length 5 becomes (6, 8).
 		if (magnitude != MINIMUM_VELOCITY_MAGNITUDE) {
-			float magnitudeX = rb.velocity.x;
-			float magnitudeY = rb.velocity.y;
+			float velocityX = rb.velocity.x;
+			float velocityY = rb.velocity.y;
 			
-			magnitudeX = (MINIMUM_VELOCITY_MAGNITUDE * magnitudeX) / magnitude;
-			magnitudeY = (MINIMUM_VELOCITY_MAGNITUDE * magnitudeY) / magnitude;
+			velocityX = (MINIMUM_VELOCITY_MAGNITUDE * velocityX) / magnitude;
+			velocityY = (MINIMUM_VELOCITY_MAGNITUDE * velocityY) / magnitude;
 			
-			rb.velocity = new Vector2(magnitudeX, magnitudeY);
+			rb.velocity = new Vector2(velocityX, velocityY);
 		}
 	}
 	bool isBallHeld;
@@ -282,8 +282,8 @@ public class BallController : MonoBehaviour {
 	/// </summary>
 	private Vector2 throwBall(string playerColor, float x, float y) {
 		if (playerColor.Equals("BlueShield")) {
-			if (x <= -9 + 4) {
-				return new Vector2(0, -1 * 2 * (MINIMUM_VELOCITY_MAGNITUDE));
+			if (x <= -5) {
+				return new Vector2(0, -2 * MINIMUM_VELOCITY_MAGNITUDE);
 			} else if ((x > -5 && x < -3) || (x == -3 && y < 3)) {
 				GameObject blueShield = GameObject.FindWithTag("BlueShield");
 				// Euler z is in degrees; converted to radians for the trig below.
@@ -295,8 +295,8 @@ public class BallController : MonoBehaviour {
 				return new Vector2(2 * MINIMUM_VELOCITY_MAGNITUDE, 0);
 			}
 		} else if (playerColor.Equals("RedShield")) {
-			if (x >= 9 - 4) {
-				return new Vector2(0, -1 * 2 * (MINIMUM_VELOCITY_MAGNITUDE));
+			if (x >= 5) {
+				return new Vector2(0, -2 * MINIMUM_VELOCITY_MAGNITUDE);
 			} else if ((x < 5 && x > 3) || (x == 3 && y < 3)) {
 				GameObject redShield = GameObject.FindWithTag("RedShield");
 				// Red and yellow negate the angle since their corner rotates the other way; the
@@ -309,7 +309,7 @@ public class BallController : MonoBehaviour {
 				return new Vector2(-2 * MINIMUM_VELOCITY_MAGNITUDE, 0);
 			}
 		} else if (playerColor.Equals("YellowShield")) {
-			if (x <= -9 + 4) {
+			if (x <= -5) {
 				return new Vector2(0, 2 * MINIMUM_VELOCITY_MAGNITUDE);
 			} else if ((x > -5 && x < -3) || (x == -3 && y > -3)) {
 				GameObject yellowShield = GameObject.FindWithTag("YellowShield");
@@ -321,7 +321,7 @@ public class BallController : MonoBehaviour {
 				return new Vector2(2 * MINIMUM_VELOCITY_MAGNITUDE, 0);
 			}
 		} else if (playerColor.Equals("GreenShield")) {
-			if (x >= 9 - 4) {
+			if (x >= 5) {
 				return new Vector2(0, 2 * MINIMUM_VELOCITY_MAGNITUDE);
 			} else if ((x < 5 && x > 3) || (x == 3 && y > -3)) {
 				GameObject greenShield = GameObject.FindWithTag("GreenShield");
