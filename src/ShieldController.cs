@@ -32,7 +32,7 @@ public class ShieldController : MonoBehaviour {
 	//AI player
 	protected float doAI() {
 		GameObject ball = GameObject.FindWithTag("Ball");
-		AI.Move move = myAI.getMove((Vector2)(this.gameObject.transform.position), (Vector2)(ball.transform.position));
+		AI.Move move = myAI.getMove(this.gameObject.transform.position, ball.transform.position);
 		if(move == AI.Move.Left) {
 			return (-AI_MOVE_INC);
 		}
