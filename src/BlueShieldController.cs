@@ -21,9 +21,7 @@ public class BlueShieldController : ShieldController {
 			if (TinderBox.TinderBoxAPI.ControlState (TinderBox.Players.Player1, TinderBox.Controls.Left) || 
 			           TinderBox.TinderBoxAPI.ControlState (TinderBox.Players.Player1, TinderBox.Controls.Down))
 			{
-				// The keypad gives -0.2 one way but MOVE_INC the other, so the two directions only
-				// match if MOVE_INC is 0.2.
-				mod = -0.2f;
+				mod = -MOVE_INC;
 			}
 			else if (TinderBox.TinderBoxAPI.ControlState (TinderBox.Players.Player1, TinderBox.Controls.Right) || 
 			         TinderBox.TinderBoxAPI.ControlState (TinderBox.Players.Player1, TinderBox.Controls.Up))
@@ -49,11 +47,11 @@ public class BlueShieldController : ShieldController {
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		} else if ((oldX > -5 && oldX < -3) || (oldY < 3 && oldX == -3)) {
 			//do angle-movement stuff;
-			newX += (mod)/SQRT_2;
-			newY += (mod)/SQRT_2;
+			newX += mod / SQRT_2;
+			newY += mod / SQRT_2;
 			// The angle rises linearly across the corner: x = -5 gives 0 degrees, -4 gives 45, -3
 			// gives 90.
-			float eulerZ = (oldX + 5) / (2) * 90;
+			float eulerZ = (oldX + 5) / 2 * 90;
 			transform.eulerAngles = new Vector3(0, 0, eulerZ);
 		} else if (oldX >= -3) {
 			//do north-movement stuff
@@ -64,7 +62,7 @@ public class BlueShieldController : ShieldController {
 
 		// Past either end the shield is snapped back inside: just right of -9, or to the top at y
 		// = 5.
-		if (oldX < (-9)) { 
+		if (oldX < -9) { 
 			
 			newX = -8.99f;
 			newY = 1;

@@ -15,7 +15,6 @@ public class GreenShieldController : ShieldController {
 
 	void Update () {
 		float direction = 0f;
-		float inc;
 		if(GameSetupScript.useGreenBot) {
 			direction = doAI();
 		}
@@ -32,7 +31,6 @@ public class GreenShieldController : ShieldController {
 			}
 		}
 
-		inc = direction;
 		float curX = transform.position.x;
 		float curY = transform.position.y;
 				
@@ -40,21 +38,21 @@ public class GreenShieldController : ShieldController {
 		float newY = curY;
 
 		if(curX < 9.0f && curX >= 5.0f) {
-			newX = curX + inc;
+			newX = curX + direction;
 			newY = -1.0f;
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX < 5.0f && curX > 3.0f) || (curY > -3.0f && curX == 3.0f)) {
-			// Example: inc = 0.2 moves both x and y by about 0.141, a step of 0.2 along the 45
-			// degree diagonal.
-			newX += (inc / SQRT_2);
-			newY += (inc / SQRT_2);
+			// Example: direction = 0.2 moves both x and y by about 0.141, a step of 0.2 along
+			// the 45 degree diagonal.
+			newX += (direction / SQRT_2);
+			newY += (direction / SQRT_2);
 			// Rotation runs from 0 degrees at x = 5 to 90 degrees at x = 3.
-			float angle = ((1.0f - (curX - 3.0f) / 2f)) * 90.0f;
+			float angle = (1.0f - (curX - 3.0f) / 2f) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,angle);
 		}
 		else if(curX <= 3.0f) {
-			newY = curY + inc;
+			newY = curY + direction;
 			newX = 3.0f;
 			transform.eulerAngles = new Vector3(0, 0, 90);
 		}

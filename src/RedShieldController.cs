@@ -16,7 +16,6 @@ public class RedShieldController : ShieldController {
 
 	void Update () {
 		float direction = 0;
-		float inc;
 		if (GameSetupScript.useRedBot) {
 			direction = doAI ();
 		}
@@ -34,7 +33,6 @@ public class RedShieldController : ShieldController {
 			}
 		}
 		
-		inc = direction;
 		float curX = transform.position.x;
 		float curY = transform.position.y;
 
@@ -42,20 +40,20 @@ public class RedShieldController : ShieldController {
 		float newY = curY;
 
 		if(curX < 9.0f && curX >= 5.0f) {
-			newX = curX + inc;
+			newX = curX + direction;
 			newY = 1.0f;
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX < 5.0f && curX > 3.0f) || (curY < 3.0f && curX == 3.0f)) {
-			newX += (inc / SQRT_2);
+			newX += (direction / SQRT_2);
 			// Here y moves opposite to x, so the diagonal climbs as x falls.
-			newY -= (inc / SQRT_2);
+			newY -= (direction / SQRT_2);
 			// Angle runs from 0 at x = 5 to 90 at x = 3, negated to mirror the green track.
-			float angle = ((1.0f - (curX - 3.0f) / 2f)) * 90.0f;
+			float angle = (1.0f - (curX - 3.0f) / 2f) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,-angle);
 		}
 		else if(curX <= 3.0f) {
-			newY = curY - inc;
+			newY = curY - direction;
 			newX = 3.0f;
 			transform.eulerAngles = new Vector3(0, 0, 90);
 		}

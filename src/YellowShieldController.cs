@@ -16,7 +16,6 @@ public class YellowShieldController : ShieldController {
 
 	void Update () {
 		float direction = 0f;
-		float inc;
 		if(GameSetupScript.useYellowBot) {
 			direction = doAI();
 		}
@@ -33,7 +32,6 @@ public class YellowShieldController : ShieldController {
 			}
 		}
 		
-		inc = direction;
 		float curX = transform.position.x;
 		float curY = transform.position.y;
 
@@ -41,19 +39,19 @@ public class YellowShieldController : ShieldController {
 		float newY = curY;
 
 		if(curX > -9.0f && curX <= -5.0f) {
-			newX = curX + inc;
+			newX = curX + direction;
 			newY = -1.0f;
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}
 		else if ((curX > -5.0f && curX < -3.0f) || (curY > -3.0f && curX == -3.0f)) {
-			newX += (inc / SQRT_2);
-			newY -= (inc / SQRT_2);
+			newX += (direction / SQRT_2);
+			newY -= (direction / SQRT_2);
 			// Rotation runs from 0 degrees at x = -5 to 90 degrees at x = -3.
 			float angle = ((curX + 5f) / 2f) * 90.0f;
 			transform.eulerAngles = new Vector3(0,0,-angle);
 		}
 		else if(curX >= -3.0f) {
-			newY = curY - inc;
+			newY = curY - direction;
 			newX = -3.0f;
 			transform.eulerAngles = new Vector3(0, 0, 90);
 		}
