@@ -13,13 +13,9 @@ public class TargetAnimator : MonoBehaviour {
 		// Spins 10 degrees per frame, so the speed follows the frame rate. The colour is
 		// re-randomised every frame.
 		this.transform.Rotate (new Vector3 (0, 0, 10));
-		float r = 0f;
-		float g = 0f;
-		float b = 0f;
-
-		r = UnityEngine.Random.Range(0f, 1f);
-		g = UnityEngine.Random.Range(0f, 1f);
-		b = UnityEngine.Random.Range(0f, 1f);
+		float r = UnityEngine.Random.Range(0f, 1f);
+		float g = UnityEngine.Random.Range(0f, 1f);
+		float b = UnityEngine.Random.Range(0f, 1f);
 		GetComponent<SpriteRenderer>().color = new Color(r, g, b, 1f);
 	}
 
